@@ -3,6 +3,11 @@ using UnityEngine;
 [System.Serializable]
 public partial class moveThisAdvanced : MonoBehaviour
 {
+ public float translationSpeedX, translationSpeedY, translationSpeedZ;
+ public float translationSpeedXRnd, translationSpeedYRnd, translationSpeedZRnd;
+ public float forceX, forceY, forceZ, forceXRnd, forceYRnd, forceZRnd;
+ public float gravity, dampening, speedTreshold;
+ float dampeningTime, dampeningTargetAtNextSecond, gravityAdd;
  public moveThisAdvanced()
  {
   translationSpeedY = 1;

@@ -3,6 +3,8 @@ using UnityEngine;
 [System.Serializable]
 public partial class rampDownParticle : MonoBehaviour
 {
+ public float rampDownTime, delayTime, delayPlusTime;
+ float origMinEmission, origMaxEmission;
  public rampDownParticle() { rampDownTime = 1; }
 /* rampDownParticle.js - usually stuck on a particle emitter to delay its start and then ramp its emission down.*/
 public virtual void Start(){
