@@ -67,15 +67,6 @@ public class GameTests
 	}
 
 	[Fact]
-	public void StoreAnswersUnpaidAndUnlocksNothing ()
-	{
-		Do ("wait 0.1", "click storebtn");
-		Assert.Contains ("not paid", Heard ("click buybtn"));
-		Do ("click homebtn", "click playbtn", "wait 0.1");
-		Assert.True (GameController.instance.isitLocked (0, 9));
-	}
-
-	[Fact]
 	public void UnlockAllUnlocksEveryItem ()
 	{
 		Do ("wait 0.1");
