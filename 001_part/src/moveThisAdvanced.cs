@@ -36,7 +36,7 @@ translationSpeedX += Time.deltaTime * forceX;
 translationSpeedY += Time.deltaTime * forceY;
 translationSpeedZ += Time.deltaTime * forceZ;
 
-dampeningTime += Time.deltaTime;
+dampeningTime = Time.deltaTime;
 dampeningTargetAtNextSecond = translationSpeedX * dampening;
 translationSpeedX = Mathf.Lerp(translationSpeedX, dampeningTargetAtNextSecond, dampeningTime);
 
