@@ -21,7 +21,6 @@ public class SoundManager : MonoBehaviour
 
 	public void PlayAudioClip (AudioClip clip, float volume)
 	{
-		if (!IsMute)
-			source.PlayOneShot (clip, volume);
+		source.PlayOneShot (clip, volume);
 	}
 }
