@@ -239,7 +239,8 @@ public class GameTests
 	public void CameraButtonSavesAndShowsThePhotoWhichCanBeSharedOrClosed ()
 	{
 		string photo = Path.Combine (Application.persistentDataPath, "photo.png");
-		File.Delete (photo);
+		if (File.Exists (photo))
+			File.Delete (photo);
 		InGame ();
 		Do ("click item0_1", "wait 1", "click donebtn", "wait 4", "click camerabtn", "wait 0.4");
 		Assert.True (File.Exists (photo));
