@@ -14,7 +14,7 @@ public class Presentationtweens : MonoBehaviour
 	public GameObject effect_obj, Game_buttons, slider_box;
 	public GameObject textimg1, textimg2, textimg3;
 	public Transform[] GO_pos;
-	int _loc_itemnum, _lic_objno;
+	int _loc_itemnum, _loc_objno;
 
 	int rnum;
 
@@ -108,7 +108,7 @@ public class Presentationtweens : MonoBehaviour
 		// Invoke cannot pass arguments, so the delayed callbacks read these fields; a second call
 		// before they fire makes them use the newer item.
 		_loc_itemnum = itemNum;
-		_lic_objno = objno;
+		_loc_objno = objno;
 		
 		if (itemNum == 2) {
 			
