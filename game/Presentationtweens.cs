@@ -219,67 +219,67 @@ public class Presentationtweens : MonoBehaviour
 	void animEffect ()
 	{
 		print (_loc_itemnum + "  _loc_itemnum");
-		GameObject _input;
+		GameObject _star;
 
 		// For item 6, a caption is shown only while none is already up.
 		if (_loc_itemnum == 6) {
 			if (animtextimg) {
 				textimagefun ();
 			}
-			_input = Instantiate (Resources.Load ("starseffect3_small")) as GameObject;
+			_star = Instantiate (Resources.Load ("starseffect3_small")) as GameObject;
 		} else if (_loc_itemnum == 4) {
-			_input = Instantiate (Resources.Load ("starseffect3_small")) as GameObject;
-			GameObject _input2 = Instantiate (Resources.Load ("starseffect3_small")) as GameObject;
-			_input2.transform.parent = effect_obj.transform;
-			_input2.transform.localPosition = Vector3.zero;
+			_star = Instantiate (Resources.Load ("starseffect3_small")) as GameObject;
+			GameObject _star2 = Instantiate (Resources.Load ("starseffect3_small")) as GameObject;
+			_star2.transform.parent = effect_obj.transform;
+			_star2.transform.localPosition = Vector3.zero;
 			// The second star sits at the first child's x and the parent's y.
-			_input2.transform.localPosition = new Vector3 (earrings.transform.GetChild (0).transform.position.x, earrings.transform.position.y, _input2.transform.localPosition.z);
-			_input2.transform.localScale = Vector3.one;
+			_star2.transform.localPosition = new Vector3 (earrings.transform.GetChild (0).transform.position.x, earrings.transform.position.y, _star2.transform.localPosition.z);
+			_star2.transform.localScale = Vector3.one;
 
 		} else if (_loc_itemnum == 3 || _loc_itemnum == 2) {
-			_input = Instantiate (Resources.Load ("starseffect3_small")) as GameObject;
-			GameObject _input2 = Instantiate (Resources.Load ("starseffect3_small")) as GameObject;
-			_input2.transform.parent = effect_obj.transform;
-			_input2.transform.localPosition = Vector3.zero;
-			_input2.transform.localPosition = new Vector3 (eyes.transform.GetChild (0).transform.position.x, eyes.transform.position.y, _input2.transform.localPosition.z);
-			_input2.transform.localScale = Vector3.one;
+			_star = Instantiate (Resources.Load ("starseffect3_small")) as GameObject;
+			GameObject _star2 = Instantiate (Resources.Load ("starseffect3_small")) as GameObject;
+			_star2.transform.parent = effect_obj.transform;
+			_star2.transform.localPosition = Vector3.zero;
+			_star2.transform.localPosition = new Vector3 (eyes.transform.GetChild (0).transform.position.x, eyes.transform.position.y, _star2.transform.localPosition.z);
+			_star2.transform.localScale = Vector3.one;
 
 		} else {
-			_input = Instantiate (Resources.Load ("starseffect3_small")) as GameObject;
+			_star = Instantiate (Resources.Load ("starseffect3_small")) as GameObject;
 		}
-		_input.transform.parent = effect_obj.transform;
+		_star.transform.parent = effect_obj.transform;
 		// Zeroing first keeps the star's local z at 0, since each case below copies that z.
-		_input.transform.localPosition = Vector3.zero;
+		_star.transform.localPosition = Vector3.zero;
 		switch (_loc_itemnum) {
 		case 0:
 			// The part's world x/y is written as the local position under effect_obj, so stars
 			// land on the part only while effect_obj's transform matches world space.
-			_input.transform.localPosition = new Vector3 (hair.transform.position.x, hair.transform.position.y, _input.transform.localPosition.z);
+			_star.transform.localPosition = new Vector3 (hair.transform.position.x, hair.transform.position.y, _star.transform.localPosition.z);
 			break;
 		case 1:	
-			_input.transform.localPosition = new Vector3 (eyebrows.transform.position.x, eyebrows.transform.position.y, _input.transform.localPosition.z);
+			_star.transform.localPosition = new Vector3 (eyebrows.transform.position.x, eyebrows.transform.position.y, _star.transform.localPosition.z);
 			break;
 		case 2:	
-			_input.transform.localPosition = new Vector3 (eyelashes.transform.position.x, eyelashes.transform.position.y, _input.transform.localPosition.z);
+			_star.transform.localPosition = new Vector3 (eyelashes.transform.position.x, eyelashes.transform.position.y, _star.transform.localPosition.z);
 			break;
 		case 3:	
-			_input.transform.localPosition = new Vector3 (eyes.transform.position.x, eyes.transform.position.y, _input.transform.localPosition.z);
+			_star.transform.localPosition = new Vector3 (eyes.transform.position.x, eyes.transform.position.y, _star.transform.localPosition.z);
 			break;
 		case 4:	
-			_input.transform.localPosition = new Vector3 (earrings.transform.position.x, earrings.transform.position.y, _input.transform.localPosition.z);
+			_star.transform.localPosition = new Vector3 (earrings.transform.position.x, earrings.transform.position.y, _star.transform.localPosition.z);
 			break;
 		case 5:	
-			_input.transform.localPosition = new Vector3 (necklace.transform.position.x, necklace.transform.position.y, _input.transform.localPosition.z);
+			_star.transform.localPosition = new Vector3 (necklace.transform.position.x, necklace.transform.position.y, _star.transform.localPosition.z);
 			break;
 		case 6:	
-			_input.transform.localPosition = new Vector3 (dress.transform.position.x, dress.transform.position.y, _input.transform.localPosition.z);
+			_star.transform.localPosition = new Vector3 (dress.transform.position.x, dress.transform.position.y, _star.transform.localPosition.z);
 			break;
 		case 7:	
-			_input.transform.localPosition = new Vector3 (lipstick.transform.position.x, lipstick.transform.position.y, _input.transform.localPosition.z);
+			_star.transform.localPosition = new Vector3 (lipstick.transform.position.x, lipstick.transform.position.y, _star.transform.localPosition.z);
 			break;
 		}
 
-		_input.transform.localScale = Vector3.one;
+		_star.transform.localScale = Vector3.one;
 
 	}
 
